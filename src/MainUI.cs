@@ -14,7 +14,7 @@ public class MainUI : MonoBehaviour
     public GameObject backBtn;//返回按钮
     public GameObject cameraBtn;//切换相机按钮
     private bool isChangeCamera;//前后相机切换
-    public static float recTimeTotal; //录制时长
+    public static float recTimeTotal = 10; //录制时长
     public GameObject sys;//获取 canvas 预制体
     public GameObject SaoObjUI;//扫描界面
     public GameObject saoMiaoList;//保存在此界面
