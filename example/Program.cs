@@ -7,6 +7,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Vuforia;
+using Object = UnityEngine.Object;
 
 /// <summary>
 /// The host: plays Unity's part for the app's scripts. It sets the screen, loads the loading scene,
@@ -51,7 +52,10 @@ public static class Program
                 else Console.WriteLine("no key " + arg);
                 break;
             case "found":
-            case "lost": Engine.Guard(() => TrackableBehaviour.See(arg, command == "found")); break;
+            case "lost":
+                if (!Engine.Objects.Any(o => o.GetComponent<TrackableBehaviour>()?.TrackableName == arg)) Console.WriteLine("no card " + arg);
+                Engine.Guard(() => TrackableBehaviour.See(arg, command == "found"));
+                break;
             case "pause":
             case "resume": Engine.Pause(command == "pause"); break;
             case "dataset":
@@ -79,7 +83,7 @@ public static class Program
         else Engine.Guard(button.onClick.Invoke);
     }
 
-    /// <summary>Active state, position, scale, and each component's public values of simple types.</summary>
+    /// <summary>Active state, position, scale, and each component's public values of simple types and assets' names.</summary>
     static void Show(string name)
     {
         var go = Engine.Objects.FirstOrDefault(o => o.name == name);
@@ -107,6 +111,7 @@ public static class Program
         {
             if (value is float || value is double) values.Add(prefix + member + " " + Convert.ToDouble(value).ToString("0.###", CultureInfo.InvariantCulture));
             else if (value is Texture tex) values.Add(prefix + member + " " + tex.name + " " + tex.width + "x" + tex.height);
+            else if (value is Object asset && !(value is GameObject || value is Component)) values.Add(prefix + member + " " + asset.name);
             else if (value is ValueType && value.GetType().IsNested) Values(value, value.GetType(), prefix + member + ".", values);
             else if (value is ValueType || value is string) values.Add(prefix + member + " " + value);
         }

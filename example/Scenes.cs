@@ -16,7 +16,9 @@ public static class Scenes
 {
     public static void Loading()
     {
-        Wire(Canvas().AddComponent<LoadingUI>());
+        var loading = Canvas().AddComponent<LoadingUI>();
+        Wire(loading);
+        Hide(loading.iphoneSpr, loading.ipadSpr);
         new GameObject("MessengerHelper").AddComponent<MessengerHelper>();
     }
 
@@ -49,6 +51,7 @@ public static class Scenes
 
         // The scan view's photo and video buttons.
         var sprites = ScriptableObject.CreateInstance<PhotoConfig>();
+        sprites.name = "pohotUI";
         (sprites.photo, sprites.video, sprites.videoPuase) = (Art<Sprite>("photo"), Art<Sprite>("video"), Art<Sprite>("videoPause"));
         foreach (var type in new[] { "photo", "video" })
         {
@@ -257,7 +260,7 @@ public static class Scenes
     static GameObject Child(GameObject parent, string name)
     {
         var child = new GameObject(name);
-        child.transform.SetParent(parent.transform);
+        Under(parent, child);
         return child;
     }
 
@@ -272,9 +275,15 @@ public static class Scenes
         foreach (var go in objects) go.SetActive(false);
     }
 
+    /// <summary>Moves the children under the parent, keeping their local positions, as a scene holds them.</summary>
     static void Under(GameObject parent, params GameObject[] children)
     {
-        foreach (var child in children) child.transform.SetParent(parent.transform);
+        foreach (var child in children)
+        {
+            var local = child.transform.localPosition;
+            child.transform.SetParent(parent.transform);
+            child.transform.localPosition = local;
+        }
     }
 
     /// <summary>
