@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -18,7 +19,9 @@ public static class Program
 {
     public static void Main(string[] args)
     {
-        Start(args.Length > 0 ? int.Parse(args[0]) : 1080, args.Length > 1 ? int.Parse(args[1]) : 1920);
+        int width = 1080, height = 1920;
+        if (args.Length > 1 && (!int.TryParse(args[0], out width) || !int.TryParse(args[1], out height))) (width, height) = (1080, 1920);
+        Start(width, height);
         string line;
         while (!Engine.Quitting && (line = Console.ReadLine()) != null) Do(line);
     }
@@ -34,6 +37,8 @@ public static class Program
         SceneManager.LoadScene(0);
         for (int i = 0; i < 300 && !MainUI.GetInstance(); i++) Engine.Frame();
         Engine.Frame();
+        // Nothing in the app calls AutoUI's ratio reduction; the host logs the screen's ratio with it.
+        Engine.Objects.Select(o => o.GetComponent<AutoUI>()).First(a => a).sss(width, height);
     }
 
     /// <summary>Runs one command, then at least one frame.</summary>
@@ -59,6 +64,7 @@ public static class Program
             case "pause":
             case "resume": Engine.Pause(command == "pause"); break;
             case "dataset":
+                if (!File.Exists(Path.Combine(Application.streamingAssetsPath, "Vuforia", arg + ".xml"))) Console.WriteLine("no dataset " + arg);
                 var auto = Engine.Objects.Select(o => o.GetComponent<AutoCreateImage>()).FirstOrDefault(a => a);
                 Engine.Guard(() => auto.LoadDataSet(arg));
                 break;

@@ -107,7 +107,7 @@ public static class Scenes
         var tonghua = baozha.AddComponent<TongHua>();
         tonghua.tonghuaObj = Hide(new GameObject("TongHuaBox"));
         tonghua.effectObj = Hide(Child(baozha, "BurstPath"));
-        Path(tonghua.effectObj, new Vector3(0, 0.3f, 0), new Vector3(0.1f, 0.5f, 0));
+        Path(tonghua.effectObj, 1, new Vector3(0, 0.3f, 0), new Vector3(0.1f, 0.5f, 0));
         var effects = Child(baozha, "Effects");
         effects.transform.localPosition = new Vector3(0, 1, 0);
         effects.AddComponent<EffectPlayer>().effectObjs = new[] { Effect(effects, "effect1", 1, 0.5f), Effect(effects, "effect2", 1, 0.5f), Effect(effects, "effect3", 0.5f, 0) };
@@ -157,7 +157,7 @@ public static class Scenes
     {
         var effect = Hide(Child(parent, name));
         effect.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
-        Path(effect, new Vector3(0, 0.2f, 0));
+        Path(effect, liveTime, new Vector3(0, 0.2f, 0));
         effect.AddComponent<EffectAction>();
         effect.AddComponent<EffectScale>();
         var main = Child(effect, name + ".sparks").AddComponent<ParticleSystem>().main;
@@ -171,7 +171,11 @@ public static class Scenes
         return new EffectInfo { effectObj = effect, liveTime = liveTime, waitTime = waitTime };
     }
 
-    static void Path(GameObject go, params Vector3[] waypoints) => go.AddComponent<DOTweenPath>().wps = waypoints;
+    static void Path(GameObject go, float duration, params Vector3[] waypoints)
+    {
+        var path = go.AddComponent<DOTweenPath>();
+        (path.duration, path.wps) = (duration, waypoints);
+    }
 
     /// <summary>The landmark card's prefab: shadow, map, building, trees, birds, fireworks and water.</summary>
     static GameObject Landmark()
@@ -210,8 +214,9 @@ public static class Scenes
         Hide(parade.ParadeRoadRed, parade.ParadeRoadAnimation, parade.ParadeSoldiers1, parade.ParadeSoldiers2, parade.ParadeSoldiers3,
             parade.ParadeTanks1, parade.ParadeMissileCar2, parade.helicopters, parade.fighters, parade.ParadeYanhuo2);
         parade.ParadeRoadRed.transform.localPosition = new Vector3(0, 0.01f, 0);
-        parade.myAudioSourceBGM2.clip = Art<AudioClip>("bgm2", 60);
-        parade.myAudioSourceFoot.clip = Art<AudioClip>("footsteps", 30);
+        // The parade's two sources wait for the landmark's script to start them.
+        (parade.myAudioSourceBGM2.clip, parade.myAudioSourceBGM2.playOnAwake) = (Art<AudioClip>("bgm2", 60), false);
+        (parade.myAudioSourceFoot.clip, parade.myAudioSourceFoot.playOnAwake) = (Art<AudioClip>("footsteps", 30), false);
         return root;
     }
 

@@ -17,8 +17,7 @@ public class JobTests : HostTest
         Assert.DoesNotContain("* show iphoneSpr", output);
         Assert.True(MainUI.GetInstance());
         Assert.Equal(1f, Get<CanvasScaler>("Canvas").matchWidthOrHeight);
-        Get<AutoUI>("Canvas").sss(750, 1334);
-        Assert.Contains("375:667", Do());
+        Assert.EndsWith("3:4", output.TrimEnd());
     }
 
     [Fact]
@@ -26,6 +25,7 @@ public class JobTests : HostTest
     {
         Assert.Contains("* camera stopped", Start());
         Assert.False(CameraDevice.Instance.IsActive());
+        Assert.DoesNotContain("camera started", Do("pause", "resume"));
         InOrder(Do("click mainSaoBtn"), "* hide mainObj", "* show SaoObjUI", "camera initialised: CAMERA_BACK", "* camera started");
         Assert.Contains("camera initialised: CAMERA_FRONT", Do("click cameraBtn"));
         Assert.Contains("camera initialised: CAMERA_BACK", Do("click cameraBtn"));
@@ -99,6 +99,9 @@ public class JobTests : HostTest
         InOrder(Do("pause", "resume"), "* camera stopped", "* camera started", "camera focus: FOCUS_MODE_NORMAL", "camera focus: FOCUS_MODE_CONTINUOUSAUTO");
         Do("click backBtn", "found phone01");
         Assert.NotEqual("phone01", CameraModel.GetInstance().foundName);
+        Assert.False(Shown("shenfengzhenModel"));
+        Do("click mainSaoBtn", "found shenfengzhen");
+        Assert.True(Shown("shenfengzhenModel"));
     }
 
     [Fact]
@@ -109,6 +112,7 @@ public class JobTests : HostTest
         InOrder(Do("found phone01"), "* show phone01.chan1", "* animator phone01.chan1 pose = True", "* sound Sound plays phone01.chan1.voice");
         Assert.Equal(0.02f, Get<SpringCollider>("phone01.chan1.skirt").radius, 5);
         Assert.Equal(0.01f, Get<SpringBone>("phone01.chan1.hair").radius, 5);
+        Assert.True(Get<Animator>("phone01.chan1").GetBool("pose"));
         Assert.Contains("* animator phone01.chan1 pose = False", Do("wait 0.6"));
         InOrder(Do("lost phone01", "found phone01"), "* hide phone01.chan1", "* sound Sound stops", "* show phone01.chan2");
     }
@@ -118,7 +122,7 @@ public class JobTests : HostTest
     {
         Start();
         ScanAfterVideo("100jz");
-        Do("found 100jz");
+        Assert.Contains("* sound myAudioSourceBGM1 plays bgm1", Do("found 100jz"));
         Assert.Same(Find("100jz").transform, Find("Landmark(Clone)").transform.parent);
         Do("wait 8.2");
         var flags = Find("HoistFlagFlags").transform;
@@ -128,7 +132,7 @@ public class JobTests : HostTest
         Assert.Equal(0.3f, flags.localPosition.y);
         Do("wait 1.9");
         Assert.Equal(-0.03f, walker.localPosition.z, 5);
-        Do("wait 8.7");
+        InOrder(Do("wait 8.7"), "* sound myAudioSourceBGM1 stops", "* sound myAudioSourceBGM2 plays bgm2");
         Assert.InRange(Find("ParadeRoadAnimation").transform.localScale.x, 0.01f, 0.99f);
         var output = Do("wait 38");
         InOrder(output, "* show ParadeSoldiers1", "* sound myAudioSourceFoot plays footsteps", "* show ParadeTanks1", "* show fighters", "* destroy ParadeYanhuo2", "* sound myAudioSourceBGM2 stops");

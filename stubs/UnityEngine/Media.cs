@@ -15,9 +15,18 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
+        /// <summary>Plays the clip each time the source is enabled, as Unity's default does.</summary>
+        public bool playOnAwake = true;
         float endsAt;
 
         public bool isPlaying => Time.time < endsAt;
+
+        void OnEnable()
+        {
+            if (playOnAwake && clip) Play();
+        }
+
+        void OnDisable() => Stop();
 
         public void Play()
         {
@@ -27,8 +36,8 @@ namespace UnityEngine
 
         public void Stop()
         {
+            if (isPlaying) Engine.Say("sound " + name + " stops");
             endsAt = 0;
-            Engine.Say("sound " + name + " stops");
         }
 
         public void PlayOneShot(AudioClip clip) => Engine.Say("sound " + name + " plays once " + clip.name);

@@ -132,14 +132,15 @@ namespace UnityEngine
             Engine.Subtree(gameObject).Where(o => includeInactive || o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
     }
 
+    /// <summary>Gets the life cycle calls (Awake, OnEnable, Start, Update, OnDisable) while enabled on an active object.</summary>
     public class Behaviour : Component
     {
         public bool enabled = true;
+        internal bool awoken, live, started;
     }
 
     public class MonoBehaviour : Behaviour
     {
-        internal bool awoken, live, started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 

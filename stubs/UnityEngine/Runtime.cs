@@ -37,13 +37,8 @@ namespace UnityEngine
 
     public static class Application
     {
-        /// <summary>A writable folder for the app's own files (the host may point it elsewhere).</summary>
-        public static string persistentDataPath
-        {
-            get { Directory.CreateDirectory(dataPath); return dataPath; }
-            set => dataPath = value;
-        }
-        static string dataPath = Path.Combine(Path.GetTempPath(), "ar-card-app");
+        /// <summary>A writable folder for the app's own files: ar-card-app in the system's temporary folder.</summary>
+        public static string persistentDataPath => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ar-card-app")).FullName;
 
         /// <summary>The files shipped with the app: StreamingAssets beside the host program.</summary>
         public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");

@@ -16,6 +16,8 @@ namespace UnityEngine.Video
 
         public bool isPlaying => Time.time < endsAt;
 
+        void OnDisable() => Stop();
+
         public void Play()
         {
             endsAt = Time.time + (clip ? (float)clip.length : 0);
@@ -24,8 +26,8 @@ namespace UnityEngine.Video
 
         public void Stop()
         {
+            if (isPlaying) Engine.Say("video " + name + " stops");
             endsAt = 0;
-            Engine.Say("video " + name + " stops");
         }
 
         public void SetTargetAudioSource(ushort trackIndex, AudioSource source) => audioOut = source;

@@ -37,16 +37,17 @@ namespace Vuforia
         /// <summary>False unless the camera is initialised.</summary>
         public bool Start()
         {
-            if (!initialised) return false;
-            if (!active) Engine.Say("camera started");
-            active = true;
-            return true;
+            if (initialised && !active) Engine.Say("camera started");
+            return active = initialised;
         }
 
+        /// <summary>Stops the camera; the targets it was tracking are lost.</summary>
         public bool Stop()
         {
-            if (active) Engine.Say("camera stopped");
+            if (!active) return true;
             active = false;
+            Engine.Say("camera stopped");
+            TrackableBehaviour.LoseAll();
             return true;
         }
 
@@ -82,6 +83,8 @@ namespace Vuforia
     /// <summary>The component on the AR camera: starts Vuforia, and stops and restarts its camera when the app pauses.</summary>
     public class VuforiaBehaviour : MonoBehaviour
     {
+        bool wasActive;
+
         void Awake()
         {
             CameraDevice.Instance = new CameraDevice();
@@ -91,24 +94,20 @@ namespace Vuforia
 
         void Start()
         {
-            CameraDevice.Instance.Init(CameraDevice.CameraDirection.CAMERA_DEFAULT);
-            CameraDevice.Instance.Start();
+            var camera = CameraDevice.Instance;
+            camera.Init(CameraDevice.CameraDirection.CAMERA_DEFAULT);
+            camera.Start();
             TrackerManager.Instance.GetTracker<ObjectTracker>().Start();
-            var controller = VuforiaARController.Instance;
-            controller.started = true;
-            controller.startedCallbacks?.Invoke();
+            VuforiaARController.Instance.started = true;
+            VuforiaARController.Instance.startedCallbacks?.Invoke();
         }
 
+        /// <summary>Pausing stops the camera; resuming starts it again, if it ran, at FOCUS_MODE_NORMAL.</summary>
         void OnApplicationPause(bool pause)
         {
-            if (pause)
-            {
-                CameraDevice.Instance.Stop();
-            }
-            else if (CameraDevice.Instance.Start())
-            {
-                CameraDevice.Instance.SetFocusMode(CameraDevice.FocusMode.FOCUS_MODE_NORMAL);
-            }
+            var camera = CameraDevice.Instance;
+            if (pause) (wasActive, _) = (camera.IsActive(), camera.Stop());
+            else if (wasActive && camera.Start()) camera.SetFocusMode(CameraDevice.FocusMode.FOCUS_MODE_NORMAL);
             VuforiaARController.Instance.pauseCallbacks?.Invoke(pause);
         }
     }

@@ -37,17 +37,14 @@ namespace Vuforia
             return true;
         }
 
-        public bool Start()
-        {
-            if (!running) Engine.Say("object tracker started");
-            running = true;
-            return true;
-        }
+        public bool Start() => Run(true);
 
-        public void Stop()
+        public void Stop() => Run(false);
+
+        bool Run(bool on)
         {
-            if (running) Engine.Say("object tracker stopped");
-            running = false;
+            if (running != on) Engine.Say("object tracker " + (on ? "started" : "stopped"));
+            return running = on;
         }
     }
 
@@ -94,15 +91,21 @@ namespace Vuforia
         /// </summary>
         public static void See(string trackableName, bool found)
         {
-            if (!CameraDevice.Instance.IsActive() || !TrackerManager.Instance.GetTracker<ObjectTracker>().running) return;
-            var next = found ? Status.TRACKED : Status.NO_POSE;
-            foreach (var target in TrackerManager.Instance.GetStateManager().GetTrackableBehaviours())
-                if (target.TrackableName == trackableName && target.gameObject.activeInHierarchy && target.status != next)
-                {
-                    var previous = target.status;
-                    target.status = next;
-                    foreach (var handler in target.handlers.ToList()) handler.OnTrackableStateChanged(previous, next);
-                }
+            if (CameraDevice.Instance.IsActive() && TrackerManager.Instance.GetTracker<ObjectTracker>().running)
+                Change(t => t.TrackableName == trackableName && t.gameObject.activeInHierarchy, found ? Status.TRACKED : Status.NO_POSE);
+        }
+
+        /// <summary>Every tracked target is lost (the camera stopped).</summary>
+        internal static void LoseAll() => Change(t => t.status == Status.TRACKED, Status.NO_POSE);
+
+        static void Change(System.Func<TrackableBehaviour, bool> which, Status next)
+        {
+            foreach (var target in TrackerManager.Instance.GetStateManager().GetTrackableBehaviours().Where(t => which(t) && t.status != next))
+            {
+                var previous = target.status;
+                target.status = next;
+                foreach (var handler in target.handlers.ToList()) handler.OnTrackableStateChanged(previous, next);
+            }
         }
     }
 
