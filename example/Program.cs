@@ -38,7 +38,7 @@ public static class Program
         for (int i = 0; i < 300 && !MainUI.GetInstance(); i++) Engine.Frame();
         Engine.Frame();
         // Nothing in the app calls AutoUI's ratio reduction; the host logs the screen's ratio with it.
-        Engine.Objects.Select(o => o.GetComponent<AutoUI>()).First(a => a).sss(width, height);
+        First<AutoUI>().sss(width, height);
     }
 
     /// <summary>Runs one command, then at least one frame.</summary>
@@ -65,8 +65,7 @@ public static class Program
             case "resume": Engine.Pause(command == "pause"); break;
             case "dataset":
                 if (!File.Exists(Path.Combine(Application.streamingAssetsPath, "Vuforia", arg + ".xml"))) Console.WriteLine("no dataset " + arg);
-                var auto = Engine.Objects.Select(o => o.GetComponent<AutoCreateImage>()).FirstOrDefault(a => a);
-                Engine.Guard(() => auto.LoadDataSet(arg));
+                Engine.Guard(() => First<AutoCreateImage>().LoadDataSet(arg));
                 break;
             case "wait":
                 if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds)) Engine.Run(seconds);
@@ -77,6 +76,9 @@ public static class Program
         }
         if (!Engine.Quitting) Engine.Frame();
     }
+
+    /// <summary>The first component of that type in the scene.</summary>
+    static T First<T>() where T : Component => Engine.Objects.Select(o => o.GetComponent<T>()).First(c => c);
 
     /// <summary>A click on the Button of an active object, while the EventSystem is on.</summary>
     static void Click(string name)

@@ -277,7 +277,7 @@ public static class Scenes
 
     static void Hide(params GameObject[] objects)
     {
-        foreach (var go in objects) go.SetActive(false);
+        foreach (var go in objects) Hide(go);
     }
 
     /// <summary>Moves the children under the parent, keeping their local positions, as a scene holds them.</summary>

@@ -43,58 +43,42 @@ namespace DG.Tweening
     public static class ShortcutExtensions
     {
         public static Tweener DOMoveX(this Transform target, float endValue, float duration) =>
-            TweenRunner.Add(target, duration, () =>
-            {
-                float from = target.position.x;
-                return k => { var p = target.position; p.x = Lerp(from, endValue, k); target.position = p; };
-            });
+            To(target, duration, () => target.position.x, x => { var p = target.position; p.x = x; target.position = p; }, endValue);
 
         public static Tweener DOMoveY(this Transform target, float endValue, float duration) =>
-            TweenRunner.Add(target, duration, () =>
-            {
-                float from = target.position.y;
-                return k => { var p = target.position; p.y = Lerp(from, endValue, k); target.position = p; };
-            });
+            To(target, duration, () => target.position.y, y => { var p = target.position; p.y = y; target.position = p; }, endValue);
 
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration) =>
-            TweenRunner.Add(target, duration, () =>
-            {
-                var from = target.localPosition;
-                return k => target.localPosition = Lerp(from, endValue, k);
-            });
+            To(target, duration, () => target.localPosition, v => target.localPosition = v, endValue);
 
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration) =>
-            TweenRunner.Add(target, duration, () =>
-            {
-                var from = target.localScale;
-                return k => target.localScale = Lerp(from, endValue, k);
-            });
+            To(target, duration, () => target.localScale, v => target.localScale = v, endValue);
 
         public static Tweener DOScale(this Transform target, float endValue, float duration) =>
             target.DOScale(new Vector3(endValue, endValue, endValue), duration);
 
         public static Tweener DOAnchorPos(this RectTransform target, Vector2 endValue, float duration, bool snapping = false) =>
-            TweenRunner.Add(target, duration, () =>
-            {
-                var from = target.localPosition;
-                return k =>
-                {
-                    var v = Lerp(from, new Vector3(endValue.x, endValue.y), k);
-                    target.anchoredPosition = snapping ? new Vector2((float)Math.Round(v.x), (float)Math.Round(v.y)) : v;
-                };
-            });
+            To(target, duration, () => target.localPosition,
+                v => target.anchoredPosition = snapping ? new Vector2((float)Math.Round(v.x), (float)Math.Round(v.y)) : v,
+                new Vector3(endValue.x, endValue.y));
 
         public static Tweener DOFade(this Image target, float endValue, float duration) =>
+            To(target, duration, () => target.color.a, a => { var c = target.color; c.a = a; target.color = c; }, endValue);
+
+        /// <summary>A tween from the value get reads at its first step to endValue; at its end set gets endValue itself.</summary>
+        static Tweener To(Object target, float duration, Func<float> get, Action<float> set, float endValue) =>
             TweenRunner.Add(target, duration, () =>
             {
-                float from = target.color.a;
-                return k => { var c = target.color; c.a = Lerp(from, endValue, k); target.color = c; };
+                float from = get();
+                return k => set(k >= 1 ? endValue : from + (endValue - from) * k);
             });
 
-        /// <summary>At k = 1 the end value itself, so a finished tween lands on it exactly.</summary>
-        static float Lerp(float a, float b, float k) => k >= 1 ? b : a + (b - a) * k;
-
-        static Vector3 Lerp(Vector3 a, Vector3 b, float k) => k >= 1 ? b : a + (b - a) * k;
+        static Tweener To(Object target, float duration, Func<Vector3> get, Action<Vector3> set, Vector3 endValue) =>
+            TweenRunner.Add(target, duration, () =>
+            {
+                var from = get();
+                return k => set(k >= 1 ? endValue : from + (endValue - from) * k);
+            });
     }
 
     /// <summary>Advances the tweens; each reads its start value on its first step.</summary>

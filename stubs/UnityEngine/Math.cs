@@ -10,7 +10,6 @@ namespace UnityEngine
         public Vector2(float x, float y) { this.x = x; this.y = y; }
 
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:0.###}, {1:0.###})", x, y);
     }
 
     public struct Vector3
@@ -29,11 +28,10 @@ namespace UnityEngine
         public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:0.###}, {1:0.###}, {2:0.###})", x, y, z);
     }
 
+    /// <summary>Rotations are kept, not computed: nothing here reads their parts.</summary>
     public struct Quaternion
     {
-        public float x, y, z, w;
-
-        public static Quaternion identity => new Quaternion { w = 1 };
+        public static Quaternion identity => default;
     }
 
     public struct Color

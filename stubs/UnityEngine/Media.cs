@@ -81,7 +81,7 @@ namespace UnityEngine
         public float range = 10;
     }
 
-    public enum ParticleSystemCurveMode { Constant, Curve, TwoCurves, TwoConstants }
+    public enum ParticleSystemCurveMode { Constant, TwoConstants }
 
     /// <summary>Holds the module values that the app reads and scales; it emits nothing.</summary>
     public class ParticleSystem : Component
