@@ -82,11 +82,11 @@ public static class Scenes
         Wire(raw, "raw.");
         Under(raw.xqObj, raw.rawimg.gameObject, raw.closeBtn, raw.shareBtn, raw.buyBtn, raw.cameraBtn, raw.videoBtn);
 
-        // The "more" page with its about and business pages.
+        // The "more" page with its about and business pages, each closed by its own CloseBack.
         Hide(main.gengDuoUI);
         var more = main.gengDuoUI.AddComponent<GengDuoUI>();
         Wire(more);
-        foreach (var (page, prefix) in new[] { (more.guanyuUI, "about."), (more.shangwuUI, "business.") })
+        foreach (var (page, prefix) in new[] { (main.gengDuoUI, "more."), (more.guanyuUI, "about."), (more.shangwuUI, "business.") })
         {
             var close = page.AddComponent<CloseBack>();
             close.closeUI = page;

@@ -38,6 +38,8 @@ public class JobTests : HostTest
         Assert.True(Shown("guanyuUI") && Shown("shangwuUI"));
         Do("click about.closeBtn", "click business.closeBtn");
         Assert.False(Shown("guanyuUI") || Shown("shangwuUI"));
+        Assert.Contains("* hide gengDuoUI", Do("click more.closeBtn"));
+        Assert.False(Shown("gengDuoUI"));
         Assert.DoesNotContain("* quit", Do("key Escape"));
         Assert.Contains("* quit", Do("key Escape"));
     }
