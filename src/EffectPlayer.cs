@@ -22,6 +22,9 @@ public class EffectPlayer : MonoBehaviour
     void FoundCard()
     {
         Debug.Log("发现爆炸物体");
+        // Ends the running sequence: its pending tween and its hide timers stop before the restart.
+        effectObjs[index].effectObj.transform.DOKill();
+        StopAllCoroutines();
         index = 0;
         ActEffectAll();
     }
@@ -54,13 +57,14 @@ public class EffectPlayer : MonoBehaviour
     }
     /// <summary>
     /// Effects run one after another: each one is turned on, turned off again after its liveTime,
-    /// and the next one starts after its waitTime. The DOMoveX tween here only acts as the timer.
+    /// and the next one starts after its waitTime. The DOMoveX tween here only acts as the timer: it
+    /// keeps the object at its own X.
     /// </summary>
     public void ActEffectAll()
     {
         effectObjs[index].effectObj.SetActive(true);
         StartCoroutine(WaitSetAct(effectObjs[index].liveTime, effectObjs[index].effectObj));
-        effectObjs[index].effectObj.transform.DOMoveX(0, effectObjs[index].waitTime).OnComplete(() =>
+        effectObjs[index].effectObj.transform.DOMoveX(effectObjs[index].effectObj.transform.position.x, effectObjs[index].waitTime).OnComplete(() =>
         {
 
             // Stops after the last entry; an empty array fails on the first access.

@@ -71,10 +71,11 @@ public class MainUI : MonoBehaviour
         // Resets the shared counter that fourManger uses to pick which model to show for each new
         // scan.
         PlayerPrefs.SetInt(CardInfo.fourFoundNumber, -1);
-        // A clip left by the detail panel gets a fresh render target, and the button to replay it
-        // is shown.
+        // A clip left by the detail panel gets a fresh render target in place of the released old
+        // one, and the button to replay it is shown.
         if (vPlayer.clip)
         {
+            if (vPlayer.targetTexture) vPlayer.targetTexture.Release();
             videoTex.GetComponent<RawImage>().texture = new RenderTexture(600, 1068, 16);
             vPlayer.targetTexture = videoTex.GetComponent<RawImage>().texture as RenderTexture;
             videoBtn.SetActive(true);
@@ -189,7 +190,8 @@ public class MainUI : MonoBehaviour
     }
     public IEnumerator OneTimePlayVideo(RawImgConfig vp)
     {
-        // A new 600x1068 render target is made on every call.
+        // A new 600x1068 render target is made on every call; the previous one is released.
+        if (vPlayer.targetTexture) vPlayer.targetTexture.Release();
         videoTex.GetComponent<RawImage>().texture = new RenderTexture(600, 1068, 16);
         vPlayer.targetTexture = videoTex.GetComponent<RawImage>().texture as RenderTexture;
         vPlayer.clip = vp.videoClip;

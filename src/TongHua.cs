@@ -34,7 +34,8 @@ public class TongHua : MonoBehaviour
         effectObj.SetActive(true);
         effectObj.transform.GetComponent<DOTweenPath>().DOPlay();
         // When the burst path ends, the effect is rewound and hidden, and the box appears at 0.2
-        // scale. The listener is added again on every find.
+        // scale. The previous find's listener is removed first, so it runs once.
+        effectObj.transform.GetComponent<DOTweenPath>().onComplete.RemoveAllListeners();
         effectObj.transform.GetComponent<DOTweenPath>().onComplete.AddListener(()=>
         {
             Debug.Log("<color=red>    完成    </color>");

@@ -190,6 +190,12 @@ public class JobTests : HostTest
         Assert.False(Shown("effect1"));
         Assert.True(Shown("effect3"));
         Assert.Equal(0f, Find("effect1").transform.localPosition.y);
+        // A tap while a sequence runs starts it over; nothing of the earlier run goes on.
+        Do("wait 1", "tap", "wait 0.3", "tap", "wait 0.8");
+        Assert.True(Shown("effect1") && Shown("effect2"));
+        Assert.False(Shown("effect3"));
+        Do("wait 0.3");
+        Assert.True(Shown("effect3"));
     }
 
     [Fact]

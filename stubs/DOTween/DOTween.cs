@@ -1,5 +1,5 @@
 // Replacement for DOTween (DG.Tweening), written from this app's calls: the shortcut tweens on
-// transforms, rect transforms and images, with OnComplete and SetEase. A runner component, on an
+// transforms, rect transforms and images, with OnComplete, SetEase and DOKill. A runner component, on an
 // object of its own kept across scene loads, advances every tween by Time.deltaTime each frame.
 using System;
 using System.Collections.Generic;
@@ -62,6 +62,9 @@ namespace DG.Tweening
                 v => target.anchoredPosition = snapping ? new Vector2((float)Math.Round(v.x), (float)Math.Round(v.y)) : v,
                 new Vector3(endValue.x, endValue.y));
 
+        /// <summary>Drops the tweens on target without their callbacks.</summary>
+        public static void DOKill(this Transform target) => TweenRunner.Kill(target);
+
         public static Tweener DOFade(this Image target, float endValue, float duration) =>
             To(target, duration, () => target.color.a, a => { var c = target.color; c.a = a; target.color = c; }, endValue);
 
@@ -100,10 +103,13 @@ namespace DG.Tweening
             return t;
         }
 
+        internal static void Kill(Object target) => tweens.RemoveAll(t => t.target == target);
+
         void Update()
         {
             foreach (var t in tweens.ToArray())
             {
+                if (!tweens.Contains(t)) continue;
                 if (!t.target)
                 {
                     // A tween whose target is gone is dropped without its callback.

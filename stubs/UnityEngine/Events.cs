@@ -11,6 +11,8 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) => calls.Add(call);
 
+        public void RemoveAllListeners() => calls.Clear();
+
         /// <summary>Calls every listener in the order added.</summary>
         public void Invoke()
         {

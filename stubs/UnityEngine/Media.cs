@@ -169,6 +169,9 @@ namespace UnityEngine
             this.width = width;
             this.height = height;
         }
+
+        /// <summary>Nothing is drawn, so there is no picture memory to free.</summary>
+        public void Release() { }
     }
 
     public static class ScreenCapture

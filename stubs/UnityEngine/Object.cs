@@ -147,6 +147,8 @@ namespace UnityEngine
         /// <summary>Starts the IEnumerator method of that name, private ones too.</summary>
         public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Engine.Method(GetType(), methodName).Invoke(this, null));
 
+        public void StopAllCoroutines() => Engine.routines.RemoveAll(c => c.owner == this);
+
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
 
         public static void print(object message) => Debug.Log(message);
