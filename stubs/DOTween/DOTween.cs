@@ -1,6 +1,6 @@
 // Replacement for DOTween (DG.Tweening), written from this app's calls: the shortcut tweens on
-// transforms, rect transforms and images, with OnComplete, SetEase and DOKill. A runner component, on an
-// object of its own kept across scene loads, advances every tween by Time.deltaTime each frame.
+// transforms, rect transforms and images, with OnComplete, SetEase and DOKill. A runner component,
+// on an object of its own kept across scene loads, advances every tween by Time.deltaTime each frame.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
