@@ -5,14 +5,14 @@ using System.Collections.Generic;
 /// </summary>
 public static class Messenger
 {
-    static Dictionary<string, List<Callback1>> eventTable = new Dictionary<string, List<Callback1>>();
+    static Dictionary<string, List<Callback>> eventTable = new Dictionary<string, List<Callback>>();
 
     //添加监听，同名可有多个
-    public static void AddListener(string eventType, Callback1 handler)
+    public static void AddListener(string eventType, Callback handler)
     {
         if (!eventTable.ContainsKey(eventType))
         {
-            eventTable[eventType] = new List<Callback1>();
+            eventTable[eventType] = new List<Callback>();
         }
         eventTable[eventType].Add(handler);
     }
@@ -20,10 +20,10 @@ public static class Messenger
     //按添加顺序调用该消息的所有监听，没有监听时什么都不做
     public static void Broadcast(string eventType)
     {
-        List<Callback1> handlers;
+        List<Callback> handlers;
         if (eventTable.TryGetValue(eventType, out handlers))
         {
-            foreach (Callback1 handler in handlers.ToArray())
+            foreach (Callback handler in handlers.ToArray())
             {
                 handler();
             }
