@@ -38,7 +38,7 @@ public static class Program
         for (int i = 0; i < 300 && !MainUI.GetInstance(); i++) Engine.Frame();
         Engine.Frame();
         // Nothing in the app calls AutoUI's ratio reduction; the host logs the screen's ratio with it.
-        First<AutoUI>().sss(width, height);
+        First<AutoUI>().LogSimplestRatio(width, height);
     }
 
     /// <summary>Runs one command, then at least one frame.</summary>

@@ -44,7 +44,7 @@ public class AutoUI : MonoBehaviour
     }
 
     //辗转相除法得到最大公约数，前三行对两个数进行初始判断，便于确定大小顺序
-    public float NumTwoProportion(float num1, float num2)
+    public float GreatestCommonDivisor(float num1, float num2)
     {
         // Swapping keeps a the larger value, so the first remainder step works.
         if (num1 < num2)
@@ -74,14 +74,14 @@ public class AutoUI : MonoBehaviour
     /// Divides both numbers by their common divisor and repeats until it is 1, then logs the
     /// reduced ratio, e.g. 750:1334 becomes 375:667.
     /// </summary>
-    public void sss(float a, float b)
+    public void LogSimplestRatio(float a, float b)
     {
-        var zxj = NumTwoProportion(a, b);
-        if (zxj > 1)
+        var divisor = GreatestCommonDivisor(a, b);
+        if (divisor > 1)
         {
-            a /= zxj;
-            b /= zxj;
-            sss(a, b);
+            a /= divisor;
+            b /= divisor;
+            LogSimplestRatio(a, b);
         }
         else
         {
