@@ -85,13 +85,13 @@ public class ChineseBuildingsModels : MonoBehaviour {
 
 		BTool.Move (myChineseBuildingsModelsHoistFlag.HoistFlagFlags.transform, flagPoint,1);
 		
-		Vector3 SoldierWalkValuse = new Vector3 (0, 0, 0.17f);
-		BTool.Move (myChineseBuildingsModelsHoistFlag.HoistFlagSoldierWalk1, myChineseBuildingsModelsHoistFlag.HoistFlagSoldierWalk1.localPosition + SoldierWalkValuse, 3);
-		BTool.Move (myChineseBuildingsModelsHoistFlag.HoistFlagSoldierWalk2, myChineseBuildingsModelsHoistFlag.HoistFlagSoldierWalk2.localPosition + SoldierWalkValuse, 3);
-		BTool.Move (myChineseBuildingsModelsHoistFlag.HoistFlagSoldierWalk3, myChineseBuildingsModelsHoistFlag.HoistFlagSoldierWalk3.localPosition + SoldierWalkValuse, 3);
-		BTool.Move (myChineseBuildingsModelsHoistFlag.HoistFlagSoldierWalk4, myChineseBuildingsModelsHoistFlag.HoistFlagSoldierWalk4.localPosition + SoldierWalkValuse, 3);
-		BTool.Move (myChineseBuildingsModelsHoistFlag.HoistFlagSoldierWalk5, myChineseBuildingsModelsHoistFlag.HoistFlagSoldierWalk5.localPosition + SoldierWalkValuse, 3);
-		BTool.Move (myChineseBuildingsModelsHoistFlag.HoistFlagSoldierWalk6, myChineseBuildingsModelsHoistFlag.HoistFlagSoldierWalk6.localPosition + SoldierWalkValuse, 3);
+		Vector3 SoldierWalkValue = new Vector3 (0, 0, 0.17f);
+		BTool.Move (myChineseBuildingsModelsHoistFlag.HoistFlagSoldierWalk1, myChineseBuildingsModelsHoistFlag.HoistFlagSoldierWalk1.localPosition + SoldierWalkValue, 3);
+		BTool.Move (myChineseBuildingsModelsHoistFlag.HoistFlagSoldierWalk2, myChineseBuildingsModelsHoistFlag.HoistFlagSoldierWalk2.localPosition + SoldierWalkValue, 3);
+		BTool.Move (myChineseBuildingsModelsHoistFlag.HoistFlagSoldierWalk3, myChineseBuildingsModelsHoistFlag.HoistFlagSoldierWalk3.localPosition + SoldierWalkValue, 3);
+		BTool.Move (myChineseBuildingsModelsHoistFlag.HoistFlagSoldierWalk4, myChineseBuildingsModelsHoistFlag.HoistFlagSoldierWalk4.localPosition + SoldierWalkValue, 3);
+		BTool.Move (myChineseBuildingsModelsHoistFlag.HoistFlagSoldierWalk5, myChineseBuildingsModelsHoistFlag.HoistFlagSoldierWalk5.localPosition + SoldierWalkValue, 3);
+		BTool.Move (myChineseBuildingsModelsHoistFlag.HoistFlagSoldierWalk6, myChineseBuildingsModelsHoistFlag.HoistFlagSoldierWalk6.localPosition + SoldierWalkValue, 3);
 		
 		// Starts are staggered by 0.3 seconds, so the five lifts ripple; only the first three drop
 		// back down.
@@ -212,13 +212,13 @@ public class ChineseBuildingsModels : MonoBehaviour {
 	/// </summary>
 	/// <returns>The flag offset y.</returns>
 	/// <param name="trans">Trans.</param>
-	/// <param name="i">If set to <c>true</c> i.</param>
-	private IEnumerator HoistFlagOffsetY(Transform trans,bool i){
+	/// <param name="moveBack">If set to <c>true</c>, moves back down after the lift.</param>
+	private IEnumerator HoistFlagOffsetY(Transform trans,bool moveBack){
 		yield return new WaitForSeconds (1.2f);
 		Vector3 offset = new Vector3 (0, 0.02f, 0);
 		BTool.Move (trans, trans.localPosition + offset, 0.5f);
 		yield return new WaitForSeconds (0.5f);
-		if (i == true) {
+		if (moveBack == true) {
 			// The down target is read from the raised position, so this relies on the first move
 			// having finished.
 			BTool.Move (trans, trans.localPosition - offset, 0.5f);

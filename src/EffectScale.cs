@@ -37,7 +37,7 @@ public class EffectScale : MonoBehaviour
     {
         for (int i = 0; i < psEffects.Length; i++)
         {
-            ParticleSclae(psEffects[i], transform.localScale.x);
+            ParticleScale(psEffects[i], transform.localScale.x);
         }
         for (int i = 0; i < lights.Length; i++)
         {
@@ -53,7 +53,7 @@ public class EffectScale : MonoBehaviour
     /// </summary>
     /// <param name="ps">粒子系统的数组</param>
     /// <param name="f_scale">获取到物体的比例</param>
-    public void ParticleSclae(ParticleSystem ps, float f_scale)
+    public void ParticleScale(ParticleSystem ps, float f_scale)
     {
         // A mirrored scale counts by its size: -2 acts as 2, so a start size of 0.5 becomes 1.
         f_scale = f_scale < 0 ? -f_scale : f_scale;

@@ -203,14 +203,14 @@ public class MainUI : MonoBehaviour
         {
             vPlayer.SetTargetAudioSource(0, vPlayer.gameObject.GetComponent<AudioSource>());
             vPlayer.Play();
-            // Raising the count here means VidePlayerOneFun will not auto-play this config again.
+            // Raising the count here means VideoPlayOnceFun will not auto-play this config again.
             vp.playNum++;
         });
     }
 
     void Update()
     {
-        EixtDetection();
+        ExitDetection();
         if (Vuforia.CameraDevice.Instance.IsActive() && isCamera)
         {
             Debug.Log(" <color=red>   停止识别    </color>");
@@ -229,7 +229,7 @@ public class MainUI : MonoBehaviour
     /// <summary>
     /// 安卓返回监听
     /// </summary>
-    void EixtDetection()
+    void ExitDetection()
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {

@@ -57,7 +57,7 @@ public class RawUI : MonoBehaviour
         OpenUI();
         // Auto-plays the config's video only while its playNum is still 0, so each config plays
         // once by itself; later plays need the video button.
-        StartCoroutine(VidePlayerOneFun());
+        StartCoroutine(VideoPlayOnceFun());
     }
     /// <summary>
     /// 分享
@@ -75,7 +75,7 @@ public class RawUI : MonoBehaviour
         StartCoroutine(MainUI.GetInstance().OneTimePlayVideo(MainUI.GetInstance().videoRawCongif));
     }
 
-    IEnumerator VidePlayerOneFun()
+    IEnumerator VideoPlayOnceFun()
     {
         // The half-second wait lets the panel finish opening before the video overlay starts.
         yield return new WaitForSeconds(0.5f);
