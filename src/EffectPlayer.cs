@@ -12,7 +12,7 @@ public class EffectPlayer : MonoBehaviour
     int index = 0;
     void Start()
     {
-        Messenger.AddListener("baozha", FoundCard);
+        Messenger.AddListener(EvtSystem.baozhaEvt, FoundCard);
         Debug.Log(" 1 time = " + Time.time);
         transform.DOMoveY(0, 2).OnComplete(() =>
         {
@@ -34,7 +34,7 @@ public class EffectPlayer : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             // Any click or tap sends the event, which restarts the sequence from the first effect.
-            Messenger.Broadcast("baozha");
+            Messenger.Broadcast(EvtSystem.baozhaEvt);
         }
     }
 
