@@ -37,6 +37,9 @@ public abstract class HostTest : IDisposable
     /// <summary>Opens the scan view and lets the card's one-time video play, so the next find shows its content.</summary>
     protected void ScanAfterVideo(string card) => Do("click mainSaoBtn", "found " + card, "wait 1.2", "lost " + card);
 
+    /// <summary>All the app printed since it started.</summary>
+    protected string Printed => output.ToString();
+
     string Take()
     {
         var all = output.ToString();

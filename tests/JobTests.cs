@@ -111,10 +111,11 @@ public class JobTests : HostTest
     {
         Start();
         ScanAfterVideo("phone01");
-        InOrder(Do("found phone01"), "* show phone01.chan1", "* animator phone01.chan1 pose = True", "* sound Sound plays phone01.chan1.voice");
+        var found = Do("found phone01");
+        InOrder(found, "* show phone01.chan1", "* animator phone01.chan1 pose = True", "* sound Sound plays phone01.chan1.voice");
         Assert.Equal(0.02f, Get<SpringCollider>("phone01.chan1.skirt").radius, 5);
         Assert.Equal(0.01f, Get<SpringBone>("phone01.chan1.hair").radius, 5);
-        Assert.True(Get<Animator>("phone01.chan1").GetBool("pose"));
+        Assert.DoesNotContain("* animator phone01.chan1 pose = False", found);
         Assert.Contains("* animator phone01.chan1 pose = False", Do("wait 0.6"));
         InOrder(Do("lost phone01", "found phone01"), "* hide phone01.chan1", "* sound Sound stops", "* show phone01.chan2");
     }

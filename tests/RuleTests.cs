@@ -34,10 +34,10 @@ public class RuleTests : HostTest
         Start();
         Do("click mainSaoBtn", "found phone01", "wait 1.2");
         Assert.DoesNotContain("* hide phone01", Do("lost phone01"));
-        Assert.Null(Engine.LastError);
+        Assert.DoesNotContain("Exception:", Printed);
         for (int i = 1; i <= 4; i++) Assert.Contains("* show phone01.chan" + i, Do("found phone01", "lost phone01"));
         Assert.Contains("* show phone01.chan1", Do("found phone01"));
-        Assert.Null(Engine.LastError);
+        Assert.DoesNotContain("Exception:", Printed);
     }
 
     [Fact]
@@ -88,7 +88,7 @@ public class RuleTests : HostTest
     {
         Start();
         Assert.Contains("ignored: the EventSystem is off", Do("click mainSaoBtn", "click video", "wait 1", "click video", "wait 2.1"));
-        Assert.Null(Engine.LastError);
+        Assert.DoesNotContain("Exception:", Printed);
         Assert.Equal("videoREC", Get<VideoPhoto>("video").btnType);
         Assert.Contains("* ShareREC stopped", Do("wait 1", "click video"));
         Assert.Equal("video", Get<VideoPhoto>("video").btnType);

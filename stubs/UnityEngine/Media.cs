@@ -1,6 +1,5 @@
 // Stand-in for Unity's engine (UnityEngine): sound, animation, rendering, particles, lights and
 // textures. Nothing is drawn or heard: each thing a person would see or hear prints one line.
-using System.Collections.Generic;
 using System.IO;
 using StbImageWriteSharp;
 
@@ -45,15 +44,10 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-
         public void SetBool(string name, bool value)
         {
-            bools[name] = value;
             Engine.Say("animator " + this.name + " " + name + " = " + value);
         }
-
-        public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
     }
 
     public class Renderer : Component
